@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System;
+using System.Linq;
+using Random = UnityEngine.Random;
+
+[Serializable]
+public class CustomChar {
+    public char character;
+    public Sprite sprite;
+}
+
+public class CustomCharText : MonoBehaviour
+{
+    public GameObject charObj;
+
+    public float charWidth;
+
+    [TextArea]
+    public string text;
+
+    public List<CustomChar> customChars;
+
+    char[] chars;
+
+    /// <summary>
+    /// The array comparison is by reference, and ToCharArray makes a new array each time, so this
+    /// branch runs every frame.
+    /// </summary>
+    void Update() {
+        if (chars != text.ToCharArray()) {
+            chars = text.ToCharArray();
+            // Child objects are only ever added, never removed; a shorter text keeps its extra
+            // glyphs.
+            if (text.ToCharArray().Length > transform.childCount) {
+                // -2000 marks that no child exists yet, and the first glyph is then placed from
+                // the charObj template's x.
+                float vPos = -2000;
+                float hPos = 0;
+                for (int i = 0; i < transform.childCount; i++)
+                {
+                    vPos = Mathf.Max(vPos, transform.GetChild(i).transform.position.x);    
+                    hPos = transform.GetChild(i).transform.position.y;
+                }
+                for (int i = transform.childCount; i < text.ToCharArray().Length; i++)
+                {
+                    // Only digits map to a sprite, through their numeric value as an index, so
+                    // customChars must hold entries for 0 to 9 in order. Other characters give -1
+                    // and throw.
+                    charObj.GetComponent<SpriteRenderer>().sprite = customChars[(int)char.GetNumericValue(text.ToCharArray()[i])].sprite;
+                    if (vPos == -2000) {
+                        vPos = charObj.transform.position.x;
+                    }
+                    Instantiate(charObj, new Vector3(vPos + charWidth, hPos), transform.rotation, transform);
+                }
+            }
+            for (int i = 0; i < transform.childCount; i++)
+            {
+                if (text.ToCharArray().Length > 0) {
+                    // This assumes there are no more children than characters; otherwise the index
+                    // goes past the end of the text.
+                    transform.GetChild(i).GetComponent<SpriteRenderer>().sprite = customChars[(int)char.GetNumericValue(text.ToCharArray()[i])].sprite;
+                }
+            }
+        }
+    }
+}
