@@ -30,7 +30,7 @@ public class CustomCharText : MonoBehaviour
     void Update() {
         if (chars != text.ToCharArray()) {
             chars = text.ToCharArray();
-            // Child objects are only ever added, never removed; a shorter text keeps its extra
+            // Child objects are only ever added, never removed; a shorter text blanks its extra
             // glyphs.
             if (text.ToCharArray().Length > transform.childCount) {
                 // -2000 marks that no child exists yet, and the first glyph is then placed from
@@ -52,14 +52,13 @@ public class CustomCharText : MonoBehaviour
                         vPos = charObj.transform.position.x;
                     }
                     Instantiate(charObj, new Vector3(vPos + charWidth, hPos), transform.rotation, transform);
+                    vPos += charWidth;
                 }
             }
             for (int i = 0; i < transform.childCount; i++)
             {
                 if (text.ToCharArray().Length > 0) {
-                    // This assumes there are no more children than characters; otherwise the index
-                    // goes past the end of the text.
-                    transform.GetChild(i).GetComponent<SpriteRenderer>().sprite = customChars[(int)char.GetNumericValue(text.ToCharArray()[i])].sprite;
+                    transform.GetChild(i).GetComponent<SpriteRenderer>().sprite = i < text.ToCharArray().Length ? customChars[(int)char.GetNumericValue(text.ToCharArray()[i])].sprite : null;
                 }
             }
         }

@@ -248,9 +248,12 @@ public class GameTests
         Assert.Equal("65", GameObject.Find("HighscoreText").GetComponent<CustomCharText>().text);
         Assert.Equal("80", GameObject.Find("TargetText").GetComponent<CustomCharText>().text);
         Assert.Equal("Rank_2", GameObject.Find("Rank").GetComponent<SpriteRenderer>().sprite.name);
+        Score.text = "150";
+        Run(1);
         Score.text = "250";
         Run(1);
         Assert.Equal("Rank_5", GameObject.Find("Rank").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(new[] { "1", "0", null }, Children("TargetText").Select(glyph => glyph.GetComponent<SpriteRenderer>().sprite?.name));
     }
 
     [Fact]
