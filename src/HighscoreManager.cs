@@ -18,7 +18,7 @@ public class HighscoreManager : MonoBehaviour
         // 30, 30 to 49 gives Rank_1 and target 50, and so on. Example: 65 gives Rank_2 with target
         // 80. At 200 or more the target stays at 10.
         transform.GetChild(1).GetComponent<CustomCharText>().text = "10";
-        Sprite[] allSprites = Resources.LoadAll<Sprite>($"Sprites/assets");
+        Sprite[] allSprites = Resources.LoadAll<Sprite>("Sprites/assets");
         if (highscore < 10) {
             transform.GetChild(1).GetComponent<CustomCharText>().text = "10";
         }
