@@ -43,10 +43,10 @@ public class CloudMover : MonoBehaviour
     /// </summary>
     private void OnTriggerExit2D(Collider2D collision) {
         if (collision.gameObject.name == "ObstaclesDestroyer") {
-            float vPos = 0;
+            float xPos = 0;
             for (int i = 0; i < transform.parent.childCount; i++)
             {
-                vPos = Mathf.Max(vPos, transform.parent.GetChild(i).transform.position.x);    
+                xPos = Mathf.Max(xPos, transform.parent.GetChild(i).transform.position.x);    
             }
             // This changes the sprite on the CloudObj prefab itself, and the clone copies it. With
             // no sprites under Sprites/Clouds this throws.
@@ -54,7 +54,7 @@ public class CloudMover : MonoBehaviour
             // The new cloud goes 60 to 119 units past the rightmost sibling. A cloud at y >= 100
             // stays in the upper band (100 to 180), any other in the lower band (-20 to 60), both
             // in steps of 20.
-            Instantiate(CloudObj, new Vector3(vPos + Random.Range(60, 120), transform.position.y >= 100 ? Random.Range(5, 10)*20 : Random.Range(-1, 4)*20, 0), transform.rotation, transform.parent);
+            Instantiate(CloudObj, new Vector3(xPos + Random.Range(60, 120), transform.position.y >= 100 ? Random.Range(5, 10)*20 : Random.Range(-1, 4)*20, 0), transform.rotation, transform.parent);
             Destroy(gameObject);
         }
     }

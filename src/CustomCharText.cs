@@ -35,12 +35,12 @@ public class CustomCharText : MonoBehaviour
             if (text.ToCharArray().Length > transform.childCount) {
                 // -2000 marks that no child exists yet, and the first glyph is then placed from
                 // the charObj template's x.
-                float vPos = -2000;
-                float hPos = 0;
+                float xPos = -2000;
+                float yPos = 0;
                 for (int i = 0; i < transform.childCount; i++)
                 {
-                    vPos = Mathf.Max(vPos, transform.GetChild(i).transform.position.x);    
-                    hPos = transform.GetChild(i).transform.position.y;
+                    xPos = Mathf.Max(xPos, transform.GetChild(i).transform.position.x);    
+                    yPos = transform.GetChild(i).transform.position.y;
                 }
                 for (int i = transform.childCount; i < text.ToCharArray().Length; i++)
                 {
@@ -48,11 +48,11 @@ public class CustomCharText : MonoBehaviour
                     // customChars must hold entries for 0 to 9 in order. Other characters give -1
                     // and throw.
                     charObj.GetComponent<SpriteRenderer>().sprite = customChars[(int)char.GetNumericValue(text.ToCharArray()[i])].sprite;
-                    if (vPos == -2000) {
-                        vPos = charObj.transform.position.x;
+                    if (xPos == -2000) {
+                        xPos = charObj.transform.position.x;
                     }
-                    Instantiate(charObj, new Vector3(vPos + charWidth, hPos), transform.rotation, transform);
-                    vPos += charWidth;
+                    Instantiate(charObj, new Vector3(xPos + charWidth, yPos), transform.rotation, transform);
+                    xPos += charWidth;
                 }
             }
             for (int i = 0; i < transform.childCount; i++)

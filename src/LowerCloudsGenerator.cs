@@ -12,15 +12,15 @@ public class LowerCloudsGenerator : MonoBehaviour
         // past the rightmost one, at heights -20 to 60 in steps of 20.
         while (transform.childCount < 12) {
             // The floor of -60 makes the first cloud land at x 0 to 119.
-            float vPos = -60;
+            float xPos = -60;
             // This counts "LowerClouds" but the loop tests this object's own children. If this
             // script is not on LowerClouds, the loop never ends.
             for (int i = 0; i < GameObject.Find("LowerClouds").transform.childCount; i++)
             {
-                vPos = Mathf.Max(vPos, GameObject.Find("LowerClouds").transform.GetChild(i).transform.position.x);    
+                xPos = Mathf.Max(xPos, GameObject.Find("LowerClouds").transform.GetChild(i).transform.position.x);    
             }
             CloudObj.GetComponent<SpriteRenderer>().sprite = new List<Sprite>(Resources.LoadAll<Sprite>("Sprites/Clouds/"))[Random.Range(0, Resources.LoadAll<Sprite>("Sprites/Clouds/").Length)];
-            Instantiate(CloudObj, new Vector3(vPos + Random.Range(60, 180), Random.Range(-1, 4)*20, 0), transform.rotation, GameObject.Find("LowerClouds").transform);
+            Instantiate(CloudObj, new Vector3(xPos + Random.Range(60, 180), Random.Range(-1, 4)*20, 0), transform.rotation, GameObject.Find("LowerClouds").transform);
         }
     }
 }

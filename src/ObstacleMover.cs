@@ -59,14 +59,14 @@ public class ObstacleMover : MonoBehaviour
     private void OnTriggerExit2D(Collider2D collision)
     {
         if (collision.gameObject.name == "ObstaclesDestroyer") {
-            float vPos = 0;
+            float xPos = 0;
             for (int i = 0; i < GameObject.Find("Obstacles").transform.childCount; i++)
             {
-                vPos = Mathf.Max(vPos, GameObject.Find("Obstacles").transform.GetChild(i).transform.position.x);    
+                xPos = Mathf.Max(xPos, GameObject.Find("Obstacles").transform.GetChild(i).transform.position.x);    
             }
             // The replacement goes 180 units past the rightmost obstacle, so the spacing stays
             // constant.
-            Instantiate(ObstacleObj, new Vector3(vPos + 180, Random.Range(-79, 93), 0), transform.rotation, GameObject.Find("Obstacles").transform);
+            Instantiate(ObstacleObj, new Vector3(xPos + 180, Random.Range(-79, 93), 0), transform.rotation, GameObject.Find("Obstacles").transform);
             Destroy(gameObject);
         }
     }

@@ -9,12 +9,12 @@ public class ObstaclesGenerator : MonoBehaviour
         // Lays out 4 obstacles 180 units apart, starting at x 180. This script must sit on
         // "Obstacles" itself, or the loop never ends.
         while (transform.childCount < 4) {
-            float vPos = 0;
+            float xPos = 0;
             for (int i = 0; i < GameObject.Find("Obstacles").transform.childCount; i++)
             {
-                vPos = Mathf.Max(vPos, GameObject.Find("Obstacles").transform.GetChild(i).transform.position.x);    
+                xPos = Mathf.Max(xPos, GameObject.Find("Obstacles").transform.GetChild(i).transform.position.x);    
             }
-            Instantiate(ObstacleObj, new Vector3(vPos + 180, Random.Range(-79, 93), 0), transform.rotation, GameObject.Find("Obstacles").transform);
+            Instantiate(ObstacleObj, new Vector3(xPos + 180, Random.Range(-79, 93), 0), transform.rotation, GameObject.Find("Obstacles").transform);
         }
     }
 }
